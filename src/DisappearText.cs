@@ -52,16 +52,14 @@ public class DisappearText : MonoBehaviour {
 						PlayerPrefs.SetInt("PAUSA",1);
 						titlePAUSED.SetActive (true);
 						foreach (AudioSource _audio in allAudios){
-							_audio.Stop();
+							_audio.Pause();
 							
 						}
 					}else{
 						PlayerPrefs.SetInt("PAUSA",0);
 						titlePAUSED.SetActive (false);
 						foreach (AudioSource _audio in allAudios){
-							// Resuming calls Play on every collected source, which restarts clips
-							// from the beginning rather than continuing them.
-							_audio.Play();
+							_audio.UnPause();
 							
 						}
 					}

@@ -61,13 +61,26 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public bool isPlaying { get; private set; }
+		bool paused;
 
 		public void Play () {
 			isPlaying = true;
+			paused = false;
 		}
 
 		public void Stop () {
 			isPlaying = false;
+			paused = false;
+		}
+
+		// A paused source keeps its place; UnPause plays on only what was playing.
+		public void Pause () {
+			paused = isPlaying;
+			isPlaying = false;
+		}
+
+		public void UnPause () {
+			if (paused) Play();
 		}
 
 		public void PlayOneShot (AudioClip clip) {
