@@ -30,10 +30,10 @@ public class DistanceManager : MonoBehaviour {
 		if (pausado == 0) {
 			timeRemaining -= Time.deltaTime;
 			//restar distancia recorrida cada 1 segundo
-			if (timeRemaining < 0) {
+			if (timeRemaining < 0 && distanceCounter > 0) {
 				// With spaceelapsed 10 and 300 to start, the label reads 290, 280, ... once per
-				// second; the exact-zero check misses if the steps skip past 0.
-				distanceCounter = distanceCounter - spaceelapsed;
+				// second, and stops at 0 even if the last step is larger than what is left.
+				distanceCounter = Mathf.Max(0, distanceCounter - spaceelapsed);
 				text.text = ("DISTANCE: "+distanceCounter+" M");
 				timeRemaining =1;
 				

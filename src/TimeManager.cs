@@ -28,9 +28,9 @@ public class TimeManager : MonoBehaviour {
 		if (pausado == 0) {
 			timeRemaining -= Time.deltaTime;
 			//restar el timpo cada un segundo
-			if (timeRemaining < 0) {
+			if (timeRemaining < 0 && timeCounter > 0) {
 				// Ticks down once per second while unpaused; the time reaching 0 only logs and
-				// does not end the level, and it keeps going negative.
+				// does not end the level, and it stops there.
 				timeCounter --;
 				text.text = ("TIME: "+timeCounter+"s");
 				timeRemaining =1;

@@ -52,6 +52,10 @@ namespace UnityEngine {
 		public static float deltaTime => 0.02f;
 	}
 
+	public static class Mathf {
+		public static int Max (int a, int b) => System.Math.Max(a, b);
+	}
+
 	public static class Random {
 		static System.Random random = new System.Random();
 
