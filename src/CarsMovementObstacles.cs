@@ -56,10 +56,11 @@ public class CarsMovementObstacles : MonoBehaviour {
 		oilSpeed = PlayerPrefs.GetInt ("OIL-SPEED");
 		//verifca si esta en pausa el juego o si aun no se hace click en el empezar a mover
 		if (empezar && pausado == 0) {
-			// The first car to see the flag slows by 0.001 and clears it, so other cars on the
-			// same frame or later may never slow.
+			// The first car to see the flag slows every obstacle car by 0.001 and clears it.
 			if(oilSpeed>0){
-				speed -= 0.001f;
+				foreach (CarsMovementObstacles car in FindObjectsOfType(typeof(CarsMovementObstacles))){
+					car.speed -= 0.001f;
+				}
 				PlayerPrefs.SetInt("OIL-SPEED",0);
 			}
 			position_x+= speed;

@@ -175,16 +175,14 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void OilVibratesAndSlowsOneTrafficCar () {
+	public void OilVibratesAndSlowsTheTrafficCars () {
 		StringWriter screen = Screen();
 		StartLevel("GP1");
 		Host.Key("down", 0.4f);
 		Input.acceleration = new Vector3(0, -1, 0);
 		Host.Wait(2);
 		Assert.Contains("(the phone vibrates)", screen.ToString());
-		float[] speeds = All<CarsMovementObstacles>().Select(c => c.speed).OrderBy(s => s).ToArray();
-		Assert.Equal(0.019f, speeds[0], 4);
-		Assert.Equal(0.02f, speeds[1], 4);
+		Assert.All(All<CarsMovementObstacles>(), car => Assert.Equal(0.019f, car.speed, 4));
 	}
 
 	[Fact]
