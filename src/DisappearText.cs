@@ -27,7 +27,6 @@ public class DisappearText : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float position_x = transform.position.x;
 		//verifica si se hace click para quitar el texto del menu pero aconsola los instrucciones sobre el juego
 		if (empezar2) {
 			//canvas de menu
